@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+
+namespace BRIRARA.KB.Services.Contracts
+{
+    [CollectionDataContract]
+    public class Specialties : List<string>
+    {
+    }
+}
