@@ -28,6 +28,7 @@ namespace BRIRARA.KB.Services
         {
             List<ServiceHost> hosts = new List<ServiceHost>();
             hosts.Add(OpenWeb<AuthenticationService, IAuthentication>(baseAddress + "Authentication/"));
+            hosts.Add(OpenWeb<BookOfStyleService, IBookOfStyle>(baseAddress + "BookOfStyle/"));
 
             ServiceHost claims = new ServiceHost(typeof(ClaimService), new Uri(baseAddress + "Claims/"));
             claims.AddServiceEndpoint(typeof(IClaimService), new BasicHttpBinding(), "");

@@ -5,6 +5,8 @@ using System.Net;
 using System.Runtime.Serialization.Json;
 using System.ServiceModel;
 using System.Text;
+using System.Xml;
+using System.Xml.Linq;
 using BRIRARA.KB.Services.Contracts;
 using Xunit;
 
@@ -36,6 +38,14 @@ namespace BRIRARA.KB.Services.Tests
         {
             using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(helper.ResponseBody)))
                 return (T)new DataContractJsonSerializer(typeof(T)).ReadObject(stream);
+        }
+
+        /// <summary>
+        /// The JSON body as XML (JsonReaderWriterFactory's mapping), to read what no contract type reads back.
+        /// </summary>
+        public static XElement Xml(HTTPHelper helper)
+        {
+            return XElement.Load(JsonReaderWriterFactory.CreateJsonReader(Encoding.UTF8.GetBytes(helper.ResponseBody), XmlDictionaryReaderQuotas.Max));
         }
 
         public static string Json<T>(T value)
