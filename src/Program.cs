@@ -29,6 +29,9 @@ namespace BRIRARA.KB.Services
             List<ServiceHost> hosts = new List<ServiceHost>();
             hosts.Add(OpenWeb<AuthenticationService, IAuthentication>(baseAddress + "Authentication/"));
             hosts.Add(OpenWeb<BookOfStyleService, IBookOfStyle>(baseAddress + "BookOfStyle/"));
+            hosts.Add(OpenWeb<GrammarService, IGrammar>(baseAddress + "Grammar/"));
+            hosts.Add(OpenWeb<KBFaqService, IKBFaq>(baseAddress + "KBFaq/"));
+            hosts.Add(OpenWeb<NormalLabValueService, INormalLabValue>(baseAddress + "NormalLabValue/"));
 
             ServiceHost claims = new ServiceHost(typeof(ClaimService), new Uri(baseAddress + "Claims/"));
             claims.AddServiceEndpoint(typeof(IClaimService), new BasicHttpBinding(), "");

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using BRIRARA.KB.Services.Contracts;
 
 namespace BRIRARA.KB.Services
 {
@@ -11,6 +14,31 @@ namespace BRIRARA.KB.Services
         public static bool Contains(string value, string filter)
         {
             return string.IsNullOrEmpty(filter) || (value ?? "").IndexOf(filter, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        public static bool Equal(string value, string filter)
+        {
+            return string.IsNullOrEmpty(filter) || string.Equals(value, filter, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// TotalEntries counts all matches; Entries holds at most limit of them, from index start.
+        /// </summary>
+        public static CollectionResponse<TList> Page<TList, TEntry>(IEnumerable<TEntry> matches, int limit, int start)
+            where TList : List<TEntry>, new()
+        {
+            List<TEntry> all = matches.ToList();
+            CollectionResponse<TList> response = new CollectionResponse<TList> { TotalEntries = all.Count };
+            response.Entries.AddRange(all.Skip(start).Take(limit));
+            return response;
+        }
+
+        /// <summary>
+        /// The distinct values, sorted.
+        /// </summary>
+        public static string[] Distinct(IEnumerable<string> values)
+        {
+            return values.Distinct().OrderBy(value => value).ToArray();
         }
     }
 }
