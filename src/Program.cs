@@ -32,6 +32,7 @@ namespace BRIRARA.KB.Services
             hosts.Add(OpenWeb<GrammarService, IGrammar>(baseAddress + "Grammar/"));
             hosts.Add(OpenWeb<KBFaqService, IKBFaq>(baseAddress + "KBFaq/"));
             hosts.Add(OpenWeb<NormalLabValueService, INormalLabValue>(baseAddress + "NormalLabValue/"));
+            hosts.Add(OpenWeb<PhysicianService, IPhysician>(baseAddress + "Physician/"));
 
             ServiceHost claims = new ServiceHost(typeof(ClaimService), new Uri(baseAddress + "Claims/"));
             claims.AddServiceEndpoint(typeof(IClaimService), new BasicHttpBinding(), "");

@@ -16,6 +16,11 @@ namespace BRIRARA.KB.Services
             return string.IsNullOrEmpty(filter) || (value ?? "").IndexOf(filter, StringComparison.OrdinalIgnoreCase) >= 0;
         }
 
+        public static bool StartsWith(string value, string filter)
+        {
+            return string.IsNullOrEmpty(filter) || (value ?? "").StartsWith(filter, StringComparison.OrdinalIgnoreCase);
+        }
+
         public static bool Equal(string value, string filter)
         {
             return string.IsNullOrEmpty(filter) || string.Equals(value, filter, StringComparison.OrdinalIgnoreCase);
