@@ -34,6 +34,7 @@ namespace BRIRARA.KB.Services
             hosts.Add(OpenWeb<NormalLabValueService, INormalLabValue>(baseAddress + "NormalLabValue/"));
             hosts.Add(OpenWeb<PhysicianService, IPhysician>(baseAddress + "Physician/"));
             hosts.Add(OpenWeb<ReferenceService, IReference>(baseAddress + "Reference/"));
+            hosts.Add(OpenWeb<SpellingService, ISpelling>(baseAddress + "Spelling/"));
 
             ServiceHost claims = new ServiceHost(typeof(ClaimService), new Uri(baseAddress + "Claims/"));
             claims.AddServiceEndpoint(typeof(IClaimService), new BasicHttpBinding(), "");
