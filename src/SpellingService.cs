@@ -26,8 +26,9 @@ namespace BRIRARA.KB.Services
                 if (!found.TryGetValue(match.Value, out correction))
                 {
                     correction = new Correction { Word = match.Value };
+                    string unknown = match.Value.ToLowerInvariant();
                     foreach (WordSuggestion suggestion in words
-                        .Select(word => new WordSuggestion { Word = word, EditDistance = Levenshtein(match.Value.ToLowerInvariant(), word.ToLowerInvariant()) })
+                        .Select(word => new WordSuggestion { Word = word, EditDistance = Levenshtein(unknown, word.ToLowerInvariant()) })
                         .Where(suggestion => suggestion.EditDistance <= 2)
                         .OrderBy(suggestion => suggestion.EditDistance))
                         correction.WordSuggestions.Add(suggestion);
