@@ -13,9 +13,7 @@ namespace BRIRARA.KB.Services.Contracts
 
         public CollectionResponse()
         {
-            T newT = (default(T) != null) ? default(T) : new T();
-
-            Entries = newT;
+            Entries = (default(T) != null) ? default(T) : new T();
         }
 
         [DataMember(Name = "totalEntries")]
