@@ -11,7 +11,7 @@ namespace BRIRARA.KB.Services.Contracts
     [DataContractAttribute()]
     public class LookupResponse
     {
-        private int _totalEntries;
+        private int _totalPhysicians;
         private PhysicianEntries _physicianEntries;
 
         public LookupResponse()
@@ -22,8 +22,8 @@ namespace BRIRARA.KB.Services.Contracts
         [DataMember(Name = "totalCount")]
         public int TotalPhysicians
         {
-            get { return _totalEntries; }
-            set { _totalEntries = value; }
+            get { return _totalPhysicians; }
+            set { _totalPhysicians = value; }
         }
 
         [DataMember(Name = "physicians")]

@@ -8,7 +8,7 @@ namespace BRIRARA.KB.Services.Contracts
     [DataContract()]
     public class SuggestBookOfStyleResponse
     {
-        private int _totalEntries;
+        private int _totalSuggestions;
         private BookOfStyleSuggestions _searchTerms;
 
         public SuggestBookOfStyleResponse()
@@ -19,8 +19,8 @@ namespace BRIRARA.KB.Services.Contracts
         [DataMember(Name = "totalCount")]
         public int TotalSuggestions
         {
-            get { return _totalEntries; }
-            set { _totalEntries = value; }
+            get { return _totalSuggestions; }
+            set { _totalSuggestions = value; }
         }
 
         [DataMember(Name = "suggestions")]
