@@ -56,7 +56,7 @@ namespace BRIRARA.KB.Services
                 foreach (Chapter chapter in section.Chapters)
                 {
                     nodes.Add(new SearchResult { EntryId = chapter.EntryId, Description = chapter.Description });
-                    foreach (Major major in chapter.Majors)
+                    foreach (Major major in chapter.Majors ?? new List<Major>())
                     {
                         nodes.Add(new SearchResult { EntryId = major.EntryId, Description = major.Description });
                         nodes.AddRange(major.Minors.Select(minor => new SearchResult { EntryId = minor.EntryId, Description = minor.Description }));

@@ -65,7 +65,7 @@ namespace BRIRARA.KB.Services.Contracts
         {
             get
             {
-                if (Majors.Count == 0)
+                if (Majors == null || Majors.Count == 0)
                     return true;
                 else
                     return false;
@@ -81,7 +81,7 @@ namespace BRIRARA.KB.Services.Contracts
         {
             get
             {
-                if (Majors.Count == 0)
+                if (Majors == null || Majors.Count == 0)
                     return false;
                 else
                     return true;

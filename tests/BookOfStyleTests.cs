@@ -19,6 +19,7 @@ namespace BRIRARA.KB.Services.Tests
             Assert.Equal("false", sections[1].Element("singleClickExpand").Value);
             XElement major = sections[0].Element("children").Element("item").Element("children").Element("item");
             Assert.Equal("content-node-leaf", major.Element("iconCls").Value);
+            Assert.Contains("\"leaf\":true", HostFixture.Json(new Chapter()));
         }
 
         [Fact]
