@@ -38,6 +38,8 @@ namespace BRIRARA.KB.Services.Tests
         {
             HTTPHelper signIn = SignIn("wrong");
             Assert.StartsWith("HTTP/1.1 401", signIn.StatusLine);
+            Assert.Equal(HttpStatusCode.Unauthorized, signIn.StatusCode);
+            Assert.Equal("null", signIn.ResponseBody);
             Assert.Null(signIn.AuthCookie);
             Assert.StartsWith("HTTP/1.1 401", HostFixture.Call("Authentication/Validate").StatusLine);
             Assert.StartsWith("HTTP/1.1 401", HostFixture.Call("Authentication/Status").StatusLine);
