@@ -28,6 +28,9 @@ namespace BRIRARA.KB.Services.Tests
             HTTPHelper validate = HostFixture.Call("Authentication/Validate", "", cookie);
             Assert.Equal("Jane", HostFixture.Read<AuthenticationResponse>(validate).Member.Profile.FirstName);
             Assert.StartsWith("HTTP/1.1 200", HostFixture.Call("Authentication/Status", "", cookie).StatusLine);
+            signIn.Request(HostFixture.BaseAddress + "Authentication/Validate", "");
+            signIn.Request(HostFixture.BaseAddress + "Authentication/Status", "");
+            Assert.Equal(HttpStatusCode.OK, signIn.StatusCode);
 
             HostFixture.Call("Authentication/SignOut", "", cookie);
             Assert.StartsWith("HTTP/1.1 401", HostFixture.Call("Authentication/Validate", "", cookie).StatusLine);
